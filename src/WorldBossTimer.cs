@@ -25,7 +25,7 @@ public class WorldBossSettings
     public int NotificationSeconds = 5;
     public bool NotificationSound = true;
     public long SkippedSpawnTicks;
-    public System.DateTime LastCheckedUtc;
+    public DateTime LastCheckedUtc;
     public int SpawnMessageSeconds = 30;
     /// <summary>
     /// Starts as an empty array, so code reading a fresh instance can loop over it without a null
